@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps a single music object alive across scene loads; later copies destroy themselves.
+/// </summary>
+public class DontDestoyOnLoad : MonoBehaviour
+{
+    static DontDestoyOnLoad playerInstance;
+
+    void Awake()
+    {
+        // Play runs before the duplicate check, so a copy plays briefly until Destroy takes effect
+        // at the end of the frame.
+        GetComponent<AudioSource>().Play();
+        DontDestroyOnLoad(this.gameObject);
+
+        if (playerInstance == null) {
+            playerInstance = this;
+        }
+        else {
+            Destroy(gameObject);
+        }
+    }
+}
