@@ -94,8 +94,6 @@ public class AppearController : MonoBehaviour
         ShouldLerp = false;
         GOsAppeared = false;
             SummonerGO = GameObject.Find("Summoner");
-        // Replaces any inspector-assigned list with an empty one.
-        APP = new List<GameObject>();
     }
 
     IEnumerator WaitAndGo(float Delay)

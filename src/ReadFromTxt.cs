@@ -17,6 +17,7 @@ public class ReadFromTxt : MonoBehaviour
     //This is my txt file
     public string URLandroid = "https://config-host.example/blox.txt";
     public string URLios = "https://config-host.example/blox.txt";
+    public string URLadsOn = "https://config-host.example/bloxadson.txt";
     [HideInInspector]
     public string _Interstitial = string.Empty;
     [HideInInspector]
@@ -30,7 +31,7 @@ public class ReadFromTxt : MonoBehaviour
     }
     IEnumerator adsOn()
     {
-        string link = "https://config-host.example/bloxadson.txt";
+        string link = URLadsOn;
         WWW w = new WWW(link); //assigns 'w' to the text file at the ads switch URL
         yield return w; //waits till the download of 'w' has finished
         if (w.text != null && w.text.Length > 0) //if there is info in the text file at the URL
