@@ -8,6 +8,7 @@ using UnityEngine.UI;
 // The host's part: loads the menu and runs the frame loop, taking a player's clicks and keys as commands.
 Scenes.Register();
 SceneManager.LoadScene(1);
+// The first frame loads the menu, the second wakes and starts it.
 Engine.Run(2f / 60);
 string line;
 while ((line = Console.ReadLine()) != null)

@@ -41,9 +41,10 @@ public static class Scenes
         string server = Environment.GetEnvironmentVariable(ConfigSetting);
         if (!string.IsNullOrEmpty(server))
         {
-            config.URLandroid = server.TrimEnd('/') + new Uri(config.URLandroid).AbsolutePath;
-            config.URLios = server.TrimEnd('/') + new Uri(config.URLios).AbsolutePath;
-            config.URLadsOn = server.TrimEnd('/') + new Uri(config.URLadsOn).AbsolutePath;
+            string OnServer(string url) => server.TrimEnd('/') + new Uri(url).AbsolutePath;
+            config.URLandroid = OnServer(config.URLandroid);
+            config.URLios = OnServer(config.URLios);
+            config.URLadsOn = OnServer(config.URLadsOn);
         }
         new GameObject("Ads").AddComponent<AdsController>();
         Fps();
