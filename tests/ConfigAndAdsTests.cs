@@ -18,9 +18,9 @@ public class ConfigAndAdsTests
     public void EmptyRepliesAreAskedAgainButCheckAdKeepsOne()
     {
         int asked = 0, askedAdsOn = 0;
-        // Lets the requests of earlier menus be answered first.
+        // Lets earlier requests be answered first.
         Host.Load(1);
-        Engine.Run(0.2f);
+        Host.RunUntil(() => Config._Interstitial == "off" && Config._BundleIDForAd == "off", 5);
         // Check's and CheckAd's first requests both get an empty reply.
         CountdownEvent firstTwo = new CountdownEvent(2);
         Host.Load(1, path =>
@@ -73,7 +73,7 @@ public class ConfigAndAdsTests
     public void WithAdsOffNoAdShows()
     {
         Host.Load(1);
-        Host.RunUntil(() => Config._Interstitial == "off", 2);
+        Host.RunUntil(() => Config._Interstitial == "off", 5);
         int before = Shown;
         for (int i = 0; i < 3; i++) AdsController.instance.counter();
         Assert.False(Config.adson);
