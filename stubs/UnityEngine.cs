@@ -73,7 +73,6 @@ namespace UnityEngine
         {
             base.Kill();
             gameObject.components.Remove(this);
-            Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this));
         }
     }
 
@@ -95,6 +94,12 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this));
+
+        internal override void Kill()
+        {
+            base.Kill();
+            StopAllCoroutines();
+        }
     }
 
     public class Transform : Component
