@@ -31,8 +31,7 @@ public class ReadFromTxt : MonoBehaviour
     }
     IEnumerator adsOn()
     {
-        string link = URLadsOn;
-        WWW w = new WWW(link); //assigns 'w' to the text file at the ads switch URL
+        WWW w = new WWW(URLadsOn); //assigns 'w' to the text file at the ads switch URL
         yield return w; //waits till the download of 'w' has finished
         if (w.text != null && w.text.Length > 0) //if there is info in the text file at the URL
         {
@@ -52,9 +51,7 @@ public class ReadFromTxt : MonoBehaviour
     }
     IEnumerator Check()
     {
-        string link = string.Empty;
-        link = URLandroid;
-        WWW w = new WWW(link); //assigns 'w' to the text file at the android URL
+        WWW w = new WWW(URLandroid); //assigns 'w' to the text file at the android URL
         yield return w; //waits till the download of 'w' has finished
         if (w.text != null && w.text.Length > 0) //if there is info in the text file at the URL
         {
@@ -70,10 +67,8 @@ public class ReadFromTxt : MonoBehaviour
 
     IEnumerator CheckAd()
     {
-        string link = string.Empty;
         // Reads the same URL as Check, so _BundleIDForAd and _Interstitial receive the same text.
-        link = URLandroid;
-        WWW w = new WWW(link);
+        WWW w = new WWW(URLandroid);
         yield return w;
         // Unlike Check, this retries only on a download error; a successful empty reply is stored
         // as is.
