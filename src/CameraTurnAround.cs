@@ -74,8 +74,8 @@ public class CameraTurnAround : MonoBehaviour
         PlayerPos = Player.GetComponent<PlayerController>().Pos;
         MainCameraOriginalPos = new Vector3(PlayerPos.x - 3.8f, 10.5f, PlayerPos.y - 10.0f);
 
-        CameraTurnerObject.transform.position = new Vector3(MainCameraOriginalPos.x, MainCameraOriginalPos.y, MainCameraOriginalPos.z);
-        CameraTurnerObject.transform.eulerAngles = new Vector3(MainCameraOriginalRot.x, MainCameraOriginalRot.y, MainCameraOriginalRot.z);
+        CameraTurnerObject.transform.position = MainCameraOriginalPos;
+        CameraTurnerObject.transform.eulerAngles = MainCameraOriginalRot;
         // Slower rate for following; TurnCamera resets it to OriginalLerpT.
         LerpT = OriginalLerpT / LerpTDiff;
         ShouldLerp = true;
@@ -97,8 +97,8 @@ public class CameraTurnAround : MonoBehaviour
     public void PointerExit()
     {
         ShouldLerp = false;
-        CameraTurnerObject.transform.position = new Vector3(MainCameraOriginalPos.x, MainCameraOriginalPos.y, MainCameraOriginalPos.z);
-        CameraTurnerObject.transform.eulerAngles = new Vector3(MainCameraOriginalRot.x, MainCameraOriginalRot.y, MainCameraOriginalRot.z);
+        CameraTurnerObject.transform.position = MainCameraOriginalPos;
+        CameraTurnerObject.transform.eulerAngles = MainCameraOriginalRot;
         ShouldLerp = true;
     }
 }
