@@ -38,8 +38,8 @@ public class CameraTurnAround : MonoBehaviour
         // in the scene, and a PlayerController on the player.
         PlayerPos = Player.GetComponent<PlayerController>().Pos;
         TheMainCamera.GetComponent<Camera>().orthographicSize = 5.0f;
-        Color SS = new Color(Random.Range(0.3f, 0.4f), Random.Range(0.5f, 0.6f), Random.Range(0.5f, 0.7f));
-        SS = new Color(SS.r - 0.1f, SS.g - 0.1f, SS.b - 0.1f);
+        Color RandomColor = new Color(Random.Range(0.3f, 0.4f), Random.Range(0.5f, 0.6f), Random.Range(0.5f, 0.7f));
+        RandomColor = new Color(RandomColor.r - 0.1f, RandomColor.g - 0.1f, RandomColor.b - 0.1f);
         // Example: player Pos (4, 2) gives a home position of (2.2, 10.5, -6); CameraFollower
         // later uses a -3.8 / -10 offset instead.
         MainCameraOriginalPos = new Vector3(PlayerPos.x - 1.8f, 10.5f, PlayerPos.y - 8.0f);

@@ -14,12 +14,12 @@ public class Platform : MonoBehaviour
     {
         OriginalPos = transform.position;
         LerpT = 2.0f;
-        // Both branches drop by the same 40, so SS does not change the result.
-        int SS = Random.Range(0, 2);
-        if(SS == 0){
+        // Both branches drop by the same 40, so Coin does not change the result.
+        int Coin = Random.Range(0, 2);
+        if(Coin == 0){
             transform.position = new Vector3(transform.position.x, transform.position.y - 40.0f, transform.position.z);
         }
-        if (SS == 1)
+        if (Coin == 1)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y - 40.0f, transform.position.z);
         }
