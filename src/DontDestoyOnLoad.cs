@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class DontDestoyOnLoad : MonoBehaviour
 {
-    static DontDestoyOnLoad playerInstance;
+    static DontDestoyOnLoad instance;
 
     void Awake()
     {
@@ -14,8 +14,8 @@ public class DontDestoyOnLoad : MonoBehaviour
         GetComponent<AudioSource>().Play();
         DontDestroyOnLoad(this.gameObject);
 
-        if (playerInstance == null) {
-            playerInstance = this;
+        if (instance == null) {
+            instance = this;
         }
         else {
             Destroy(gameObject);
